@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class GoatAnimationSwitcher : MonoBehaviour
+{
+
+	public AnimationClip[] RandomAnimationNames;
+	private Goat goatScript ;
+	
+	void Start(){
+	goatScript = transform.GetComponent<Goat>();
+	}
+		
+	//Animation call back
+	public void onAnimationCompleteEvent(){
+	int temp =Random.Range(0,RandomAnimationNames.Length);
+	Debug.Log("OnAnimationCompleteEvent "+RandomAnimationNames[temp].name);
+	animation.Play(RandomAnimationNames[temp].name);
+	}
+	  
+}
