@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class GoatCollisionScript : MonoBehaviour
 {
-	private int score;
+	public int score;
 
 	public GameObject scoreObject;
 
