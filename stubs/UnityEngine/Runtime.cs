@@ -40,13 +40,16 @@ namespace UnityEngine
 					behaviour.Message(message);
 		}
 
-		// Start (all of a frame before any Update), Update, coroutines, collisions, animations, OnGUI, due Destroys.
-		public static void Frame()
+		// Start (all of a frame before any Update), the host's input (touches, buttons), Update,
+		// coroutines, collisions, animations, OnGUI, due Destroys.
+		public static void Frame(Action input = null)
 		{
 			frame++;
 			Time.deltaTime = frameStep * Time.timeScale;
 			Time.timeSinceLevelLoad += Time.deltaTime;
 			Send("Start", b => !b.started && (b.started = true));
+			if (input != null)
+				input();
 			Send("Update", b => b.started);
 			foreach (Routine routine in routines.ToArray())
 				if (routine.frame < frame && routine.resumeAt <= Time.timeSinceLevelLoad && routines.Remove(routine))
@@ -87,7 +90,7 @@ namespace UnityEngine
 		public static Vector3 mousePosition;
 		internal static HashSet<string> buttonsDown = new HashSet<string>();
 
-		// Stand-in only: the host presses a button for the next frame.
+		// Stand-in only: the host presses a button for this frame.
 		public static void PressButton(string buttonName)
 		{
 			buttonsDown.Add(buttonName);
