@@ -136,7 +136,9 @@ public class GameTests
 		Assert.True(o.objectivesDialouge.activeSelf);
 		Assert.Equal("1/1", Text(o.ninjaObjective));
 		Assert.Equal("0/3", Text(o.signBoardObjective));
-		Assert.False(o.joyStick_obj.GetComponent<JoyStick>().joystickEnabled);
+		env.Do("stick 0 1");
+		env.Do("wait 0.5");
+		Assert.Equal(Vector3.zero, GoatAt(env));
 	}
 
 	[Fact]
@@ -284,6 +286,7 @@ public class GameTests
 		Assert.True(env.gamePlay.pauseDialouge.activeSelf);
 		Assert.False(env.objectives.joyStick_obj.GetComponent<JoyStick>().joystickEnabled);
 		env.Do("stick 0 1");
+		env.Do("jump");
 		env.Do("wait 0.5");
 		Assert.Equal(Vector3.zero, GoatAt(env));
 
