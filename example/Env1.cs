@@ -227,13 +227,15 @@ public class Env1
 			sounds += string.Concat(source.played.Skip(before).Select(c => " " + source.name + ":" + c.name));
 			heard[source] = source.played.Count;
 		}
-		return string.Format(CultureInfo.InvariantCulture, "t={0:0.00} cam={1} goat={2} heading={3:0} clip={4} scale={5:0.00} texts=[{6}] gui=[{7}] sounds=[{8}]",
+		GameObject[] dialogs = { objectives.objectivesDialouge, gamePlay.pauseDialouge, gamePlay.tutorialDialouge };
+		return string.Format(CultureInfo.InvariantCulture, "t={0:0.00} cam={1} goat={2} heading={3:0} clip={4} scale={5:0.00} dialogs=[{6}] texts=[{7}] gui=[{8}] sounds=[{9}]",
 			Time.timeSinceLevelLoad,
 			string.Join("+", Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).Select(c => c.name)),
 			goat.transform.position,
 			(Math.Atan2(forward.x, forward.z) * 180 / Math.PI + 360) % 360,
 			string.Join("+", goat.animation.Cast<AnimationState>().Where(s => goat.animation.IsPlaying(s.name)).Select(s => s.name)),
 			Time.timeScale,
+			string.Join(", ", dialogs.Where(d => d.activeInHierarchy).Select(d => d.name)),
 			string.Join(", ", Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.text != "").Select(t => t.name + " " + t.text)),
 			string.Join(", ", GUI.drawn.Select(d => string.Format(CultureInfo.InvariantCulture, "{0} {1:0}x{2:0}", d.Value.name, d.Key.width, d.Key.height))),
 			sounds.Trim());

@@ -47,6 +47,15 @@ public class GameTests
 		return env.goat.transform.position;
 	}
 
+	// The scene's timer, started by a caller for the duration.
+	static GameTimer Timer(Env1 env, float duration)
+	{
+		GameTimer timer = env.objectives.gameTimer.GetComponent<GameTimer>();
+		timer.SetTimeDuration(duration);
+		timer.StartTime();
+		return timer;
+	}
+
 	static TextMesh[] Popups()
 	{
 		return Object.FindObjectsOfType(typeof(TextMesh)).Cast<TextMesh>().Where(t => t.name == "ScorePopup(Clone)").ToArray();
@@ -321,9 +330,7 @@ public class GameTests
 		Func<float> width = () => GUI.drawn.Single(d => d.Value.name == "timebar").Key.width;
 		Assert.Equal(400, width());
 
-		GameTimer timer = env.objectives.gameTimer.GetComponent<GameTimer>();
-		timer.SetTimeDuration(10);
-		timer.StartTime();
+		GameTimer timer = Timer(env, 10);
 		env.Do("wait 5.01");
 		float shrunk = width();
 		Assert.InRange(shrunk, 199f, 201f);
@@ -430,9 +437,7 @@ public class GameTests
 	public void ToggleFiresOncePerDurationAndNotWhilePaused()
 	{
 		Env1 env = Start(1);
-		GameTimer timer = env.objectives.gameTimer.GetComponent<GameTimer>();
-		timer.SetTimeDuration(2);
-		timer.StartTime();
+		GameTimer timer = Timer(env, 2);
 		env.Do("wait 1.5");
 		Assert.False(timer.Toggle());
 		env.Do("wait 0.6");
@@ -450,9 +455,7 @@ public class GameTests
 	public void IncrementPastNowAndDecrementBelowZeroResetTheTimer()
 	{
 		Env1 env = Start(1);
-		GameTimer timer = env.objectives.gameTimer.GetComponent<GameTimer>();
-		timer.SetTimeDuration(10);
-		timer.StartTime();
+		GameTimer timer = Timer(env, 10);
 		env.Do("wait 3");
 		timer.Increment(5);
 		Assert.Equal(0, timer.GetElapsedTime());
