@@ -24,8 +24,8 @@ public class GameTimer : MonoBehaviour {
 	public Texture2D  texture_gameplay_timerbar_back;
 	Rect  timebar_rect;
 	
-	//Constructor
-	public GameTimer(){
+	//Awake: the engine loads no resources in a constructor
+	void Awake(){
 	texture_gameplay_timebar_clock=(Texture2D)Resources.Load("GamePlay/timebar_clock", typeof(Texture2D));
 	texture_gameplay_timebar=(Texture2D)Resources.Load("GamePlay/timebar", typeof(Texture2D));
 	texture_gameplay_timerbar_back=(Texture2D) Resources.Load("GamePlay/timebar_back", typeof(Texture2D));

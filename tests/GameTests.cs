@@ -436,7 +436,7 @@ public class GameTests
 	[Fact]
 	public void ToggleFiresOncePerDurationAndNotWhilePaused()
 	{
-		Env1 env = Start(1);
+		Env1 env = Playing(1);
 		GameTimer timer = Timer(env, 2);
 		env.Do("wait 1.5");
 		Assert.False(timer.Toggle());
@@ -454,7 +454,7 @@ public class GameTests
 	[Fact]
 	public void IncrementPastNowAndDecrementBelowZeroResetTheTimer()
 	{
-		Env1 env = Start(1);
+		Env1 env = Playing(1);
 		GameTimer timer = Timer(env, 10);
 		env.Do("wait 3");
 		timer.Increment(5);

@@ -163,6 +163,8 @@ namespace UnityEngine
 		// Reads the size of a PNG from its header.
 		public static Object Load(string path, Type systemTypeInstance)
 		{
+			if (Engine.constructing)
+				throw new InvalidOperationException("Load is not allowed in a MonoBehaviour constructor; call it in Awake or Start");
 			string file = Path.Combine(folder, path + ".png");
 			if (!File.Exists(file))
 				return null;

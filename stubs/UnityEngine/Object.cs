@@ -79,6 +79,21 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			activeSelf = value;
+			Wake();
+		}
+
+		// Awake, once, for each script of this object and its children once they are active.
+		void Wake()
+		{
+			if (!activeInHierarchy)
+				return;
+			foreach (MonoBehaviour behaviour in components.OfType<MonoBehaviour>().Where(b => !b.awoken).ToArray())
+			{
+				behaviour.awoken = true;
+				behaviour.Message("Awake");
+			}
+			foreach (Transform child in transform.children.ToArray())
+				child.gameObject.Wake();
 		}
 
 		public T GetComponent<T>() where T : Component
@@ -110,9 +125,20 @@ namespace UnityEngine
 			foreach (RequireComponent required in type.GetCustomAttributes(typeof(RequireComponent), true))
 				if (!components.Any(required.type.IsInstanceOfType))
 					AddComponent(required.type);
-			Component component = (Component)Activator.CreateInstance(type);
+			Engine.constructing = true;
+			Component component;
+			try
+			{
+				component = (Component)Activator.CreateInstance(type);
+			}
+			finally
+			{
+				Engine.constructing = false;
+			}
 			component.gameObject = this;
 			components.Add(component);
+			if (component is MonoBehaviour)
+				Wake();
 			return component;
 		}
 
@@ -193,7 +219,7 @@ namespace UnityEngine
 
 	public class MonoBehaviour : Behaviour
 	{
-		internal bool started;
+		internal bool started, awoken;
 
 		// Runs the routine at once up to its first yield; the engine resumes it in later frames.
 		public void StartCoroutine(IEnumerator routine)

@@ -11,6 +11,8 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static float frameStep = 0.02f;
+		// True while a script's constructor runs, where the engine refuses to load resources.
+		internal static bool constructing;
 		static int frame;
 		internal static List<KeyValuePair<GameObject, float>> destroys = new List<KeyValuePair<GameObject, float>>();
 		static List<Routine> routines = new List<Routine>();
