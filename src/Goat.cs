@@ -174,6 +174,8 @@ public class Goat : MonoBehaviour
 			
 			// Move the character controller using the Move() function.
 			character.Move(moveDirection * Time.deltaTime);// Update
+			// On the ground the fall starts again from rest.
+			if(character.isGrounded) moveDirection.y = 0;
 			//dragging touch
 			if(Mathf.Abs(moveJoystick.GetPosition().y) >0)
 			{

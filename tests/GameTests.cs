@@ -183,6 +183,11 @@ public class GameTests
 	public void JumpButtonAndJumpInputLiftTheGoatWhileTheJoystickIsOn()
 	{
 		Env1 env = Playing(1);
+		// Off an edge after standing, it falls from rest.
+		env.goat.transform.position = new Vector3(0, 1, 0);
+		env.Do("wait 0.1");
+		Assert.InRange(GoatAt(env).y, 0.9f, 0.95f);
+		env.Do("wait 1");
 		env.Do("touch JumpButton");
 		Assert.True(GoatAt(env).y > 0);
 		Assert.True(env.goat.animation.IsPlaying("stand_pose"));

@@ -20,9 +20,13 @@ namespace UnityEngine
 			transform.position += new Vector3(speed.x, 0, speed.z) * Time.deltaTime;
 		}
 
+		// Whether the last Move ended on the ground.
+		public bool isGrounded { get; private set; }
+
 		public void Move(Vector3 motion)
 		{
 			Vector3 position = transform.position + motion;
+			isGrounded = position.y <= 0;
 			position.y = Math.Max(position.y, 0);
 			transform.position = position;
 		}
