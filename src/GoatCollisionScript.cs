@@ -71,9 +71,8 @@ public class GoatCollisionScript : MonoBehaviour
 				collision.collider.gameObject.GetComponent<Way_Points>().enabled = false;
 				collision.collider.gameObject.animation.Stop();
 				collision.collider.gameObject.animation.Play("Death");
-				// Play stops other animations on the same layer, so "lopp Sleep" replaces "Death"
-				// right away.
-				collision.collider.gameObject.animation.Play("lopp Sleep");
+				// "lopp Sleep" follows once "Death" has played.
+				collision.collider.gameObject.animation.PlayQueued("lopp Sleep");
 			}
 			if (collision.collider.gameObject.name.Equals("BEAR"))
 			{

@@ -260,8 +260,13 @@ public class GameTests
 		Assert.False(collisionScript.Man1.animation.IsPlaying("walk") || collisionScript.Man11.animation.IsPlaying("walk"));
 		Assert.True(collisionScript.girl.animation.IsPlaying("walk"));
 		Assert.Equal(new[] { "20", "30" }, Popups().Select(p => p.text));
+		env.Do("put wolf Enemy 0 0 Wolf 2");
+		env.Do("wait 0.02");
+		GameObject wolf = GameObject.Find("Wolf 2");
+		Assert.True(wolf.animation.IsPlaying("Death"));
 
 		env.Do("wait 1.1");
+		Assert.True(wolf.animation.IsPlaying("lopp Sleep"));
 		TextMesh popup = Popups()[0];
 		Assert.Equal(0.4f, popup.transform.localScale.x, 2);
 		Assert.Equal(0f, popup.color.a, 2);

@@ -69,12 +69,13 @@ namespace UnityEngine
 		public float time;
 	}
 
-	// One clip plays at a time and loops; a clip asked for by a name it does not hold is made empty.
+	// One clip plays at a time and loops, unless a clip is queued after it; a clip asked for by a name
+	// it does not hold is made empty.
 	public class Animation : Behaviour, IEnumerable
 	{
 		public AnimationClip clip;
 		Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-		AnimationState playing;
+		AnimationState playing, queued;
 
 		public AnimationState this[string name]
 		{
@@ -96,9 +97,10 @@ namespace UnityEngine
 			return Play(clip.name);
 		}
 
-		// The clip that already plays is not rewound.
+		// The clip that already plays is not rewound; a queued clip is dropped.
 		public bool Play(string animation)
 		{
+			queued = null;
 			if (playing != this[animation])
 			{
 				playing = this[animation];
@@ -112,9 +114,19 @@ namespace UnityEngine
 			Play(animation);
 		}
 
+		// Starts once the playing clip reaches its end, or at once when none plays.
+		public AnimationState PlayQueued(string animation)
+		{
+			if (playing == null)
+				Play(animation);
+			else
+				queued = this[animation];
+			return this[animation];
+		}
+
 		public void Stop()
 		{
-			playing = null;
+			playing = queued = null;
 		}
 
 		public bool IsPlaying(string name)
@@ -135,7 +147,13 @@ namespace UnityEngine
 			float before = state.time;
 			state.time += deltaTime * state.speed;
 			AnimationEvent[] passed = state.clip.events.Where(e => before < e.time && e.time <= state.time).ToArray();
-			if (state.time >= state.clip.length)
+			if (state.time >= state.clip.length && queued != null)
+			{
+				playing = queued;
+				playing.time = 0;
+				queued = null;
+			}
+			else if (state.time >= state.clip.length)
 				state.time -= state.clip.length;
 			else if (state.time < 0)
 				state.time += state.clip.length;
