@@ -310,7 +310,7 @@ public class GamePlay : MonoBehaviour {
 				break;		
 			
 			case "Raptor":
-				clip = zebraSound;
+				clip = dinoSound;
 				break;	
 				
 			case "GOAT":

@@ -53,7 +53,7 @@ public class Goat : MonoBehaviour
 	}
 	public void JumbButton_OnClick(GameObject sender)
 	{
-		if(moveJoystick.joystickEnabled)
+		if(moveJoystick.joystickEnabled && character.isGrounded)
 		{	
 			moveDirection.y = jumpSpeed; 
 			GoatObject.animation.CrossFade("stand_pose");
@@ -162,7 +162,7 @@ public class Goat : MonoBehaviour
 
 			//To Add Jump move
 
-			if (Input.GetButtonDown("Jump"))  //Update
+			if (Input.GetButtonDown("Jump") && character.isGrounded)  //Update
 			{
 				// Set moveDirection.y to jumpSpeed.
 				moveDirection.y = jumpSpeed; 

@@ -24,5 +24,7 @@ public class PathWay : MonoBehaviour {
 			// Subtracting Vector3.down raises each line one unit, e.g. a node at y 0 draws at y 1.
 			Debug.DrawLine(nodes[i].position - Vector3.down, nodes[i+1].position - Vector3.down, Color.magenta);
 		}
+		if(isCircular && nodes.Length > 1)
+			Debug.DrawLine(nodes[nodes.Length-1].position - Vector3.down, nodes[0].position - Vector3.down, Color.magenta);
 	}
 }
