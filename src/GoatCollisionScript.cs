@@ -27,7 +27,7 @@ public class GoatCollisionScript : MonoBehaviour
 
 	private void Start()
 	{
-		goatScript = base.transform.GetComponentInParent<Goat>();
+		goatScript = transform.GetComponentInParent<Goat>();
 	}
 
 	private void OnCollisionEnter(Collision collision)
@@ -41,7 +41,7 @@ public class GoatCollisionScript : MonoBehaviour
 			// something else is hit.
 			if (collision.collider.gameObject != lastHitObject)
 			{
-				base.gameObject.animation.CrossFade("attack");
+				gameObject.animation.CrossFade("attack");
 				lastHitObject = collision.collider.gameObject;
 				// Scores by the parent's tag, not the collider's own tag, and must run before
 				// DisplayTextOnCollision so the popup shows the new score.
@@ -101,15 +101,14 @@ public class GoatCollisionScript : MonoBehaviour
 
 	private void DisplayTextOnCollision()
 	{
-		GameObject gameObject = (GameObject)UnityEngine.Object.Instantiate(scoreObject, scoreObject.transform.position, scoreObject.transform.rotation);
-		TextMesh component = gameObject.GetComponent<TextMesh>();
-		component.text = score.ToString();
-		iTween.ScaleTo(gameObject, iTween.Hash("x", 0.4f, "y", 0.4f, "time", 0.3f, "easetype", iTween.EaseType.easeOutBack));
+		GameObject scorePopup = (GameObject)Instantiate(scoreObject, scoreObject.transform.position, scoreObject.transform.rotation);
+		scorePopup.GetComponent<TextMesh>().text = score.ToString();
+		iTween.ScaleTo(scorePopup, iTween.Hash("x", 0.4f, "y", 0.4f, "time", 0.3f, "easetype", iTween.EaseType.easeOutBack));
 		// Drifts right by 0.1 to 0.9 units and rises by 1 unit, e.g. a roll of 5 gives x + 0.5.
-		iTween.MoveTo(gameObject, iTween.Hash("x", gameObject.transform.position.x + UnityEngine.Random.Range(1f, 9f) / 10f, "y", gameObject.transform.position.y + 1f, "time", 1f, "easetype", iTween.EaseType.easeOutBack));
-		iTween.FadeTo(gameObject, iTween.Hash("alpha", 0, "time", 1f));
+		iTween.MoveTo(scorePopup, iTween.Hash("x", scorePopup.transform.position.x + UnityEngine.Random.Range(1f, 9f) / 10f, "y", scorePopup.transform.position.y + 1f, "time", 1f, "easetype", iTween.EaseType.easeOutBack));
+		iTween.FadeTo(scorePopup, iTween.Hash("alpha", 0, "time", 1f));
 		// Outlives the one-second tweens so the faded popup is removed only after they finish.
-		UnityEngine.Object.Destroy(gameObject, 2f);
+		Destroy(scorePopup, 2f);
 	}
 
 	/// <summary>
