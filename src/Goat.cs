@@ -44,8 +44,6 @@ public class Goat : MonoBehaviour
 		jumpButton = GameObject.Find("JumpButton").GetComponent<DialogButton>();
 		jumpButton.TouchDown_Click_Event+=JumbButton_OnClick;
 
-		GameObject water_obj = GameObject.FindWithTag ("water");
-		GameObject hurdle_obj=GameObject.FindWithTag ("Hurdle");
 		// Bitmask so the OverlapSphere only sees colliders on ShipsLayer.
 		enemyLayer = 1 << LayerMask.NameToLayer("ShipsLayer");
 		List_of_Animals = GameObject.FindGameObjectsWithTag ("Enemy");

@@ -154,11 +154,6 @@ namespace UnityEngine
 			return scene.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 		}
 
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectsWithTag(tag).FirstOrDefault();
-		}
-
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			return scene.Where(g => g.tag == tag && g.activeInHierarchy).ToArray();
