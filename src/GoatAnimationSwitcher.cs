@@ -12,9 +12,9 @@ public class GoatAnimationSwitcher : MonoBehaviour
 		
 	//Animation call back
 	public void onAnimationCompleteEvent(){
-	int temp =Random.Range(0,RandomAnimationNames.Length);
-	Debug.Log("OnAnimationCompleteEvent "+RandomAnimationNames[temp].name);
-	animation.Play(RandomAnimationNames[temp].name);
+	int index =Random.Range(0,RandomAnimationNames.Length);
+	Debug.Log("OnAnimationCompleteEvent "+RandomAnimationNames[index].name);
+	animation.Play(RandomAnimationNames[index].name);
 	}
 	  
 }
