@@ -124,7 +124,7 @@ public class GameTimer : MonoBehaviour {
 		timeDelay = t;
 		// Example: a 400 wide bar with a 60 s duration gives about 6.67 per second, so the bar
 		// empties after 60 s.
-		offsetx = (float)texture_gameplay_timebar.width/timeDelay;
+		offsetx = texture_gameplay_timebar.width/timeDelay;
 	}
 	
 	public void Increment(float t){
