@@ -220,10 +220,10 @@ public class Goat : MonoBehaviour
 	/// </summary>
 	public bool CheckRaycasting(){
 		
-		Vector3 fwd = new Vector3(transform.position.x,transform.position.y+0.45f,transform.position.z);
-		Debug.DrawRay(fwd, transform.forward*15, Color.red);
+		Vector3 rayOrigin = new Vector3(transform.position.x,transform.position.y+0.45f,transform.position.z);
+		Debug.DrawRay(rayOrigin, transform.forward*15, Color.red);
 		
-		if(Physics.Raycast(fwd, transform.TransformDirection(Vector3.forward), out hit, 10))
+		if(Physics.Raycast(rayOrigin, transform.TransformDirection(Vector3.forward), out hit, 10))
 		{
 			Debug.Log ("Corocdile_ray hit object:"+hit.transform.name);
 			if(hit.transform.tag=="Hurdle" || hit.transform.tag == "Enemy")
@@ -241,9 +241,9 @@ public class Goat : MonoBehaviour
 	/// </summary>
 	public bool RayCastWater_Colision(){
 		
-		Vector3 fwd = new Vector3(transform.position.x,transform.position.y+0.45f,transform.position.z);
+		Vector3 rayOrigin = new Vector3(transform.position.x,transform.position.y+0.45f,transform.position.z);
 		
-		if(Physics.Raycast(fwd, transform.TransformDirection(Vector3.down), out hit, 2.5f))
+		if(Physics.Raycast(rayOrigin, transform.TransformDirection(Vector3.down), out hit, 2.5f))
 		{
 			Debug.Log ("ray hit object:"+hit.transform.name);
 			if(hit.transform.tag=="water")
