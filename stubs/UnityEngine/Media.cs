@@ -147,14 +147,17 @@ namespace UnityEngine
 			float before = state.time;
 			state.time += deltaTime * state.speed;
 			AnimationEvent[] passed = state.clip.events.Where(e => before < e.time && e.time <= state.time).ToArray();
-			if (state.time >= state.clip.length && queued != null)
+			if (state.time >= state.clip.length)
 			{
-				playing = queued;
-				playing.time = 0;
-				queued = null;
+				if (queued == null)
+					state.time -= state.clip.length;
+				else
+				{
+					playing = queued;
+					playing.time = 0;
+					queued = null;
+				}
 			}
-			else if (state.time >= state.clip.length)
-				state.time -= state.clip.length;
 			else if (state.time < 0)
 				state.time += state.clip.length;
 			foreach (AnimationEvent e in passed)
